@@ -119,9 +119,8 @@ public class diceBrain : MonoBehaviour
          transform.position = curPos;
          cheatRoll = 0;
 
-        // The result is sent as a float, so the receiving diceRollFinished method must accept that
-        // type.
-        GameObject.Find("LUDOBRAIN").SendMessage ("diceRollFinished", rnNumOut);
+        // The result is sent as an int, the type that the receiving diceRollFinished methods take.
+        GameObject.Find("LUDOBRAIN").SendMessage ("diceRollFinished", (int)rnNumOut);
     }
 
     public virtual void changeDiceColor (string inColor)
