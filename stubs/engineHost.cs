@@ -17,6 +17,7 @@ namespace UnityEngine {
 		private static List<GameObject> toDestroy = new List<GameObject>();
 		private static List<routine> routines = new List<routine>();
 		private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		private static Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
 		private static long steps;
 		private static double time;
 
@@ -242,7 +243,12 @@ namespace UnityEngine {
 		}
 
 		private static MethodInfo find(System.Type type, string method) {
-			return type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == method);
+			MethodInfo found;
+			if (!methods.TryGetValue((type, method), out found)) {
+				found = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == method);
+				methods[(type, method)] = found;
+			}
+			return found;
 		}
 
 		private static void guard(System.Action action) {
