@@ -159,7 +159,7 @@ namespace UnityEngine {
 		internal bool started;
 
 		public void StartCoroutine(IEnumerator routine) {
-			engineHost.startRoutine(this, routine);
+			engineHost.advance(this, routine);
 		}
 
 		public void Invoke(string methodName, float time) {

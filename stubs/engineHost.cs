@@ -88,10 +88,11 @@ namespace UnityEngine {
 			steps++;
 			time = steps * 0.02;
 			foreach (MonoBehaviour s in scripts()) awake(s);
-			foreach (MonoBehaviour s in scripts()) start(s);
-			foreach (MonoBehaviour s in scripts()) callIfAny(s, "FixedUpdate");
+			List<MonoBehaviour> live = scripts();
+			foreach (MonoBehaviour s in live) start(s);
+			foreach (MonoBehaviour s in live) callIfAny(s, "FixedUpdate");
 			triggers();
-			foreach (MonoBehaviour s in scripts()) callIfAny(s, "Update");
+			foreach (MonoBehaviour s in live) callIfAny(s, "Update");
 			List<routine> due = routines.Where(r => r.at <= time + 1e-6).OrderBy(r => r.at).ToList();
 			foreach (routine r in due) {
 				routines.Remove(r);
@@ -144,15 +145,12 @@ namespace UnityEngine {
 			toDestroy.Add(go);
 		}
 
-		internal static void startRoutine(MonoBehaviour owner, IEnumerator body) {
-			advance(owner, body);
-		}
-
 		internal static void invokeLater(MonoBehaviour owner, string method, float delay) {
 			routines.Add(new routine { owner = owner, method = method, at = time + delay });
 		}
 
-		private static void advance(MonoBehaviour owner, IEnumerator body) {
+		// Runs a routine up to its next yield and sets when it goes on.
+		internal static void advance(MonoBehaviour owner, IEnumerator body) {
 			guard(() => {
 				if (!body.MoveNext()) return;
 				WaitForSeconds w = body.Current as WaitForSeconds;
