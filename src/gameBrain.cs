@@ -170,8 +170,7 @@ public class gameBrain : MonoBehaviour
 	public virtual void  diceRollFinished ( int inRolledNumber  )
 	{
 		lastRolled = inRolledNumber;
-		Array arrayTemp = new Array();
-		arrayTemp = piecesThatCanMove();
+		Array arrayTemp = piecesThatCanMove();
 		// With exactly one legal piece it moves automatically. With none, the turn ends without a
 		// move.
 		if(arrayTemp.length == 1)
@@ -201,10 +200,9 @@ public class gameBrain : MonoBehaviour
 	public virtual void  makeCubecPickable ( Array inArray  )
 	{
 		pickableCubes = inArray;
-		for (int i = 0, i_array = inArray.length; i < i_array; i++)
+		for (int i = 0; i < inArray.length; i++)
 		{
-			var currentItem = inArray[i];
-			GameObject.Find(((string) (currentItem))).GetComponent<playerScript>().makePickable();
+			GameObject.Find((string)inArray[i]).GetComponent<playerScript>().makePickable();
 		}
 	}
 	//---[ END OF makeCubecPickable ]---------------------
@@ -216,10 +214,9 @@ public class gameBrain : MonoBehaviour
 		// Bots reach this method straight from doAiMove.
 		if(gm_PlayerType[whosTurn] != "Bot")
 		{
-			for (int i = 0, i_array = pickableCubes.length; i < i_array; i++)
+			for (int i = 0; i < pickableCubes.length; i++)
 			{
-				var currentItem = pickableCubes[i];
-				GameObject.Find(((string) (currentItem))).GetComponent<playerScript>().makeUnPickable();
+				GameObject.Find((string)pickableCubes[i]).GetComponent<playerScript>().makeUnPickable();
 			}
 		}
 		pickableCubes = new Array();
@@ -230,13 +227,10 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF piecesThatCanMove ]---------------------
 	public virtual Array  piecesThatCanMove ()
 	{
-		Array wayPoints = null;
-		wayPoints = new Array();
+		Array wayPoints = new Array();
 		GameObject curTemp = null;
 		int curPos;
-		curPos = default(int);
-		bool stopLook = false;
-		stopLook = false;
+		bool stopLook;
 		for(int i = 1; i <= 4; i++)
 		{
 			stopLook = false;
@@ -247,14 +241,14 @@ public class gameBrain : MonoBehaviour
 			// stays within position 53.
 			if(curPos == 0 && lastRolled == 6 && !stopLook)
 			{
-				wayPoints.push(((string) (curTemp.name)));
+				wayPoints.push(curTemp.name);
 				stopLook = true;
 			}
 			// The move must land at 53 or less. For example, a piece at 50 that rolls a 3 reaches
 			// 53 and is listed, but the same piece rolling a 4 is not.
 			if(curPos > 0 && (lastRolled + curPos) <= 53 && !stopLook)
 			{
-				wayPoints.push(((string) (curTemp.name)));
+				wayPoints.push(curTemp.name);
 				stopLook = true;
 			}
 		}
@@ -279,8 +273,7 @@ public class gameBrain : MonoBehaviour
 		
 		for(int i = 0; i < inArrayNames.length; i++)
 		{
-			int hmwMove = 0;
-			hmwMove = GameObject.Find(((string) (inArrayNames[i]))).GetComponent<playerScript>().plr_currentPosition + lastRolled;
+			int hmwMove = GameObject.Find(((string) (inArrayNames[i]))).GetComponent<playerScript>().plr_currentPosition + lastRolled;
 			if(hmwMove >= 49 && hmwMove <= 53)
 			{
 				cubePickedToMove(((string) (inArrayNames[i])));
@@ -290,8 +283,7 @@ public class gameBrain : MonoBehaviour
 		
 		for(int i = 0; i < inArrayNames.length; i++)
 		{
-			string futurePos = null;
-			futurePos = GameObject.Find(((string) (inArrayNames[i]))).GetComponent<playerScript>().getFutureWpName(lastRolled);
+			string futurePos = GameObject.Find(((string) (inArrayNames[i]))).GetComponent<playerScript>().getFutureWpName(lastRolled);
 			if(futurePos == "mWayPoint1" || futurePos == "mWayPoint13" || futurePos == "mWayPoint25" || futurePos == "mWayPoint37")
 			{
 				cubePickedToMove(((string) (inArrayNames[i])));
@@ -309,14 +301,9 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF aiCanHitPlayer ]---------------------
 	public virtual string  aiCanHitPlayer ( string inStrName  )
 	{
-		GameObject objTemp = null;
 		GameObject curTemp = null;
-		string futureWpName = null;
+		string futureWpName = GameObject.Find(inStrName).GetComponent<playerScript>().getFutureWpName(lastRolled);
 		string curWpName = null;
-		objTemp = GameObject.Find(inStrName);
-		futureWpName = objTemp.GetComponent<playerScript>().getFutureWpName(lastRolled);
-		string rt1 = null;
-		rt1 = "";
 		// Pieces of the moving seat's own colour are skipped. It returns the name of the first
 		// piece of another colour standing on the landing waypoint, or "" if there is none.
 		if(gm_PlayerColors[whosTurn] != "Blue" && gm_PlayerType[whosTurn] != "None")
@@ -327,8 +314,7 @@ public class gameBrain : MonoBehaviour
 				curWpName = curTemp.GetComponent<playerScript>().getCurWpName();
 				if(curWpName == futureWpName)
 				{
-					rt1 = curTemp.name;
-					return rt1;
+					return curTemp.name;
 				}
 			}
 		}
@@ -341,8 +327,7 @@ public class gameBrain : MonoBehaviour
 				curWpName = curTemp.GetComponent<playerScript>().getCurWpName();
 				if(curWpName == futureWpName)
 				{
-					rt1 = curTemp.name;
-					return rt1;
+					return curTemp.name;
 				}
 			}
 		}
@@ -355,8 +340,7 @@ public class gameBrain : MonoBehaviour
 				curWpName = curTemp.GetComponent<playerScript>().getCurWpName();
 				if(curWpName == futureWpName)
 				{
-					rt1 = curTemp.name;
-					return rt1;
+					return curTemp.name;
 				}
 			}
 		}
@@ -369,24 +353,20 @@ public class gameBrain : MonoBehaviour
 				curWpName = curTemp.GetComponent<playerScript>().getCurWpName();
 				if(curWpName == futureWpName)
 				{
-					rt1 = curTemp.name;
-					return rt1;
+					return curTemp.name;
 				}
 			}
 		}
 		
-		return rt1;
+		return "";
 	}
 	//---[ END OF aiCanHitPlayer ]---------------------
 	
 	//---[ START OF movePlayer ]---------------------
 	public virtual void  movePlayer ( int inByHowMany, string inPlayerName  )
 	{
-		GameObject objTemp = null;
-		objTemp = GameObject.Find(inPlayerName);
-		int curPos;
-		curPos = default(int);
-		curPos = objTemp.GetComponent<playerScript>().plr_currentPosition;
+		GameObject objTemp = GameObject.Find(inPlayerName);
+		int curPos = objTemp.GetComponent<playerScript>().plr_currentPosition;
 		// A piece leaving base always moves just one step, to position 1, whatever the roll, which
 		// is always 6 here.
 		if(curPos == 0 && lastRolled == 6)
@@ -490,9 +470,6 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF ezRuleCheckNoPlayersOnBoard ]---------------------
 	public virtual bool  ezRuleCheckNoPlayersOnBoard ( int inPlrId  )
 	{
-		bool isTrue;
-		isTrue = default(bool);
-		isTrue = true;
 		GameObject obj0 = null;
 		int i;
 		for(i = 1; i <= 4; i++)
@@ -503,7 +480,7 @@ public class gameBrain : MonoBehaviour
 				return false;
 			}
 		}
-		return isTrue;
+		return true;
 	}
 	//---[ END OF ezRuleCheckNoPlayersOnBoard ]---------------------
 	
@@ -527,14 +504,13 @@ public class gameBrain : MonoBehaviour
 	public virtual void  doGameOverThingy ( int inPlrId  )
 	{
 		string donotdestroypanel;
-		donotdestroypanel = null;
 		if(gm_PlayerType[inPlrId] == "Bot")
 		{
 			GameObject.Find("SoundMaster").GetComponent<sndMasterScript>().playSound(100);
 			donotdestroypanel = (getNameAndColor(inPlrId) + " has defeated everyone including you! \n GLORIOUS VICTORY! \n Better Luck Next Time!");
 			gui_GameOverPanel.SetActive(true);
 			GameObject.Find("GameOverPanelTxt1").GetComponent<Text>().text = "[YOU HAVE FAILED!]";
-			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = ((string) (donotdestroypanel));
+			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = donotdestroypanel;
 		}
 		else
 		{
@@ -542,7 +518,7 @@ public class gameBrain : MonoBehaviour
 			gui_GameOverPanel.SetActive(true);
 			donotdestroypanel = "Ludo Master, " + getNameAndColor(inPlrId) + ", wins this game! \n MARVELOUS VICTORY! \n All Hail " + getNameAndColor(inPlrId) + " !";
 			GameObject.Find("GameOverPanelTxt1").GetComponent<Text>().text = "[YOU ARE VICTORIOUS!]";
-			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = ((string) (donotdestroypanel));
+			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = donotdestroypanel;
 		}
 		// The ad shows 0.35 s after the game-over panel appears.
 		Invoke("ShowAdNow", 0.35f);
@@ -572,24 +548,17 @@ public class gameBrain : MonoBehaviour
 		// Each capture adds one extra roll for the current seat. A mine hit, handled below, gives
 		// none.
 		extraRollForHit++;
-		GameObject objTemp1 = null;
-		GameObject killCubeCopy = null;
-		Vector3 copyPos = new Vector3();
-		objTemp1 = GameObject.Find(inPlayerString);
-		copyPos = objTemp1.transform.position;
+		GameObject objTemp1 = GameObject.Find(inPlayerString);
+		Vector3 copyPos = objTemp1.transform.position;
 		copyPos.y += 1.50f;
-		killCubeCopy = GameObject.Instantiate(killCubePrefab,copyPos,objTemp1.transform.rotation);
+		GameObject killCubeCopy = GameObject.Instantiate(killCubePrefab,copyPos,objTemp1.transform.rotation);
 		// The hit piece is moved 5.5 units below its spot to hide it, and the kill cube above it
 		// gets the piece's colour and id for what follows.
 		Vector3 hiddenPos = objTemp1.transform.position;
 		hiddenPos.y = objTemp1.transform.position.y - 5.50f;
 		objTemp1.transform.position = hiddenPos;
-		string idColor = null;
-		int idNr;
-		idColor = null;
-		idNr = default(int);
-		idColor = objTemp1.GetComponent<playerScript>().plr_Color;
-		idNr = objTemp1.GetComponent<playerScript>().plr_Id;
+		string idColor = objTemp1.GetComponent<playerScript>().plr_Color;
+		int idNr = objTemp1.GetComponent<playerScript>().plr_Id;
 		killCubeCopy.GetComponent<destroyCube>().startDestroying(inPlayerString,idColor,idNr);
 	}
 	//---[ END OF playerWasHit ]---------------------
@@ -597,22 +566,15 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF playerWasHitByMine ]---------------------
 	public virtual void  playerWasHitByMine ( string inPlayerString )
 	{
-		GameObject objTemp1 = null;
-		GameObject killCubeCopy = null;
-		Vector3 copyPos = new Vector3();
-		objTemp1 = GameObject.Find(inPlayerString);
-		copyPos = objTemp1.transform.position;
+		GameObject objTemp1 = GameObject.Find(inPlayerString);
+		Vector3 copyPos = objTemp1.transform.position;
 		copyPos.y += 1.50f;
-		killCubeCopy = GameObject.Instantiate(killCubePrefab,copyPos,objTemp1.transform.rotation);
+		GameObject killCubeCopy = GameObject.Instantiate(killCubePrefab,copyPos,objTemp1.transform.rotation);
 		Vector3 hiddenPos = objTemp1.transform.position;
 		hiddenPos.y = objTemp1.transform.position.y - 5.50f;
 		objTemp1.transform.position = hiddenPos;
-		string idColor = null;
-		int idNr;
-		idColor = null;
-		idNr = default(int);
-		idColor = objTemp1.GetComponent<playerScript>().plr_Color;
-		idNr = objTemp1.GetComponent<playerScript>().plr_Id;
+		string idColor = objTemp1.GetComponent<playerScript>().plr_Color;
+		int idNr = objTemp1.GetComponent<playerScript>().plr_Id;
 		killCubeCopy.GetComponent<destroyCube>().startDestroying(inPlayerString,idColor,idNr);
 	}
 	//---[ END OF playerWasHitByMine ]---------------------
@@ -635,20 +597,17 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF calculateShowProgress ]---------------------
 	public virtual void  calculateShowProgress ()
 	{
-		string newProgResult = null;
-		newProgResult = "";
+		string newProgResult = "";
 		for(int i = 1; i <= 4; i++)
 		{
 			if(gm_PlayerType[i] != "None" && gmd_MainGameType != 4)
 			{
-				float tempFloat;
-				tempFloat = returnProgressFor(((string) (gm_PlayerColors[i])));
+				float tempFloat = returnProgressFor(gm_PlayerColors[i]);
 				newProgResult += ("[" + getNameAndColor(i) + ": " + Mathf.RoundToInt(tempFloat) + "%] - ");
 			}
 			if(gm_PlayerType[i] != "None" && gmd_MainGameType == 4)
 			{
-				int tempInt;
-				tempInt = returnProgressSumInt(i);
+				int tempInt = returnProgressSumInt(i);
 				newProgResult += ("[" + getNameAndColor(i) + ": " + tempInt + " pts] - ");
 			}
 		}
@@ -661,8 +620,7 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF getNameAndColor ]---------------------
 	public virtual string  getNameAndColor ( int inPlrId  )
 	{
-		string colorNameAndType = null;
-		colorNameAndType = "";
+		string colorNameAndType = "";
 		if(gm_PlayerColors[inPlrId] == "Blue")
 		{
 			colorNameAndType += "<color=#1BB2FFFF>";
@@ -726,27 +684,18 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF returnProgressFor ]---------------------
 	public virtual float  returnProgressFor ( string inColor  )
 	{
-		float retFloat;
-		retFloat = default(float);
-		retFloat = 0;
-		float curPos;
-		curPos = default(float);
-		curPos = 0;
+		float curPos = 0;
 		GameObject tempObjLdo = null;
 		for(int i = 1; i <= 4; i++)
 		{
 			tempObjLdo = GameObject.Find(("plr" + inColor) + "" + i);
-			curPos += tempObjLdo.GetComponent<playerScript>().plr_currentPosition * 1f;
+			curPos += tempObjLdo.GetComponent<playerScript>().plr_currentPosition;
 		}
 		// A total of 212 (4 × 53) is shown as 100%, so each position step is worth 1/2.12 percent.
 		// For example, a total of 106 shows as 50%. A total of 0 or 1 shows as 0%.
 		if(curPos > 1)
 		{
-			float calc1;
-			calc1 = default(float);
-			calc1 = 2.12f;
-			retFloat = curPos / calc1;
-			return retFloat;
+			return curPos / 2.12f;
 		}
 		else
 		{
@@ -758,9 +707,7 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF returnProgressSumInt ]---------------------
 	public virtual int  returnProgressSumInt ( int inPlayerId  )
 	{
-		int totalSum;
-		totalSum = default(int);
-		totalSum = 0;
+		int totalSum = 0;
 		for(int i = 1; i <= 4; i++)
 		{
 			totalSum += GameObject.Find(("plr" + gm_PlayerColors[inPlayerId]) + "" + i).GetComponent<playerScript>().plr_currentPosition;
@@ -786,11 +733,9 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF getGameName ]---------------------
 	public virtual string  getGameName ()
 	{
-		string gameDesc = "Ludo Game";
 		// gmd_MainGameType is used directly as the index, so it must be between 0 and 8. Index 0
 		// is the generic name.
-		gameDesc = ((string) (tofGames[gmd_MainGameType]));
-		return gameDesc;
+		return tofGames[gmd_MainGameType];
 	}
 	//---[ END OF getGameName ]---------------------
 	
@@ -901,8 +846,7 @@ public class gameBrain : MonoBehaviour
 		// they are destroyed.
 		if(gmd_MainGameType == 7)
 		{
-			Vector3 minePos = new Vector3();
-			minePos = GameObject.Find("gameMine1").transform.position;
+			Vector3 minePos = GameObject.Find("gameMine1").transform.position;
 			minePos.y = 0.165f;
 			GameObject.Find("gameMine1").transform.position = minePos;
 			minePos = GameObject.Find("gameMine2").transform.position;
