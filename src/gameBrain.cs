@@ -109,7 +109,7 @@ public class gameBrain : MonoBehaviour
 			}
 		}
 		
-		// In blitz mode, pieces 2 to 4 are sent straight home to 53, so only piece 4 races from
+		// In blitz mode, pieces 1 to 3 are sent straight home to 53, so only piece 4 races from
 		// position 1. Each seat therefore starts at 159 of the 212 points.
 		if(gmd_MainGameType == 5)
 		{
@@ -181,7 +181,7 @@ public class gameBrain : MonoBehaviour
 		{
 			if(gm_PlayerType[whosTurn] == "Human")
 			{
-				makeCubecPickable(arrayTemp);
+				makeCubesPickable(arrayTemp);
 			}
 			else if(gm_PlayerType[whosTurn] == "Bot")
 			{
@@ -196,8 +196,8 @@ public class gameBrain : MonoBehaviour
 	}
 	//---[ END OF diceRollFinished ]---------------------
 	
-	//---[ START OF makeCubecPickable ]---------------------
-	public virtual void  makeCubecPickable ( Array inArray  )
+	//---[ START OF makeCubesPickable ]---------------------
+	public virtual void  makeCubesPickable ( Array inArray  )
 	{
 		pickableCubes = inArray;
 		for (int i = 0; i < inArray.length; i++)
@@ -205,7 +205,7 @@ public class gameBrain : MonoBehaviour
 			GameObject.Find((string)inArray[i]).GetComponent<playerScript>().makePickable();
 		}
 	}
-	//---[ END OF makeCubecPickable ]---------------------
+	//---[ END OF makeCubesPickable ]---------------------
 	
 	//---[ START OF cubePickedToMove ]---------------------
 	public virtual void  cubePickedToMove ( string inPickedName  )
@@ -227,7 +227,7 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF piecesThatCanMove ]---------------------
 	public virtual Array  piecesThatCanMove ()
 	{
-		Array wayPoints = new Array();
+		Array movablePieces = new Array();
 		GameObject curTemp = null;
 		int curPos;
 		bool stopLook;
@@ -241,18 +241,18 @@ public class gameBrain : MonoBehaviour
 			// stays within position 53.
 			if(curPos == 0 && lastRolled == 6 && !stopLook)
 			{
-				wayPoints.push(curTemp.name);
+				movablePieces.push(curTemp.name);
 				stopLook = true;
 			}
 			// The move must land at 53 or less. For example, a piece at 50 that rolls a 3 reaches
 			// 53 and is listed, but the same piece rolling a 4 is not.
 			if(curPos > 0 && (lastRolled + curPos) <= 53 && !stopLook)
 			{
-				wayPoints.push(curTemp.name);
+				movablePieces.push(curTemp.name);
 				stopLook = true;
 			}
 		}
-		return wayPoints;
+		return movablePieces;
 	}
 	//---[ END OF piecesThatCanMove ]---------------------
 	
@@ -273,8 +273,8 @@ public class gameBrain : MonoBehaviour
 		
 		for(int i = 0; i < inArrayNames.length; i++)
 		{
-			int hmwMove = GameObject.Find(((string) (inArrayNames[i]))).GetComponent<playerScript>().plr_currentPosition + lastRolled;
-			if(hmwMove >= 49 && hmwMove <= 53)
+			int landingPos = GameObject.Find(((string) (inArrayNames[i]))).GetComponent<playerScript>().plr_currentPosition + lastRolled;
+			if(landingPos >= 49 && landingPos <= 53)
 			{
 				cubePickedToMove(((string) (inArrayNames[i])));
 				return;
@@ -503,22 +503,22 @@ public class gameBrain : MonoBehaviour
 	//---[ START OF doGameOverThingy ]---------------------
 	public virtual void  doGameOverThingy ( int inPlrId  )
 	{
-		string donotdestroypanel;
+		string gameOverText;
 		if(gm_PlayerType[inPlrId] == "Bot")
 		{
 			GameObject.Find("SoundMaster").GetComponent<sndMasterScript>().playSound(100);
-			donotdestroypanel = (getNameAndColor(inPlrId) + " has defeated everyone including you! \n GLORIOUS VICTORY! \n Better Luck Next Time!");
+			gameOverText = (getNameAndColor(inPlrId) + " has defeated everyone including you! \n GLORIOUS VICTORY! \n Better Luck Next Time!");
 			gui_GameOverPanel.SetActive(true);
 			GameObject.Find("GameOverPanelTxt1").GetComponent<Text>().text = "[YOU HAVE FAILED!]";
-			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = donotdestroypanel;
+			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = gameOverText;
 		}
 		else
 		{
 			GameObject.Find("SoundMaster").GetComponent<sndMasterScript>().playSound(101);
 			gui_GameOverPanel.SetActive(true);
-			donotdestroypanel = "Ludo Master, " + getNameAndColor(inPlrId) + ", wins this game! \n MARVELOUS VICTORY! \n All Hail " + getNameAndColor(inPlrId) + " !";
+			gameOverText = "Ludo Master, " + getNameAndColor(inPlrId) + ", wins this game! \n MARVELOUS VICTORY! \n All Hail " + getNameAndColor(inPlrId) + " !";
 			GameObject.Find("GameOverPanelTxt1").GetComponent<Text>().text = "[YOU ARE VICTORIOUS!]";
-			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = donotdestroypanel;
+			GameObject.Find("GameOverPanelTxt2").GetComponent<Text>().text = gameOverText;
 		}
 		// The ad shows 0.35 s after the game-over panel appears.
 		Invoke("ShowAdNow", 0.35f);
