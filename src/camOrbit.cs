@@ -17,6 +17,4 @@ public class camOrbit : MonoBehaviour
 	{
 		transform.Rotate(Vector3.up * Time.deltaTime * 10, Space.World);
 	}
-	
-	public virtual void Main (){}
 }

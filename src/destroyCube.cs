@@ -35,7 +35,7 @@ public class destroyCube : MonoBehaviour
         playerColor = inColor;
         playerId = inPlrId;
         playerName = inName;
-        ((playerScript)GameObject.Find (playerName).GetComponent(typeof(playerScript))).teleportToZero ( );
+        GameObject.Find (playerName).GetComponent<playerScript>().teleportToZero ( );
         renameSmallCubes  ();
     }
 
@@ -60,9 +60,7 @@ public class destroyCube : MonoBehaviour
     public virtual void recolorMe ()
     {
         GameObject curCube;
-        Material curColor;
-
-        curColor = null;
+        Material curColor = null;
         if(playerColor == "Blue") curColor = plrColorsBlue;
         if(playerColor == "Red") curColor = plrColorsRed;
         if(playerColor == "Orange") curColor = plrColorsOrange;
@@ -86,32 +84,28 @@ public class destroyCube : MonoBehaviour
         for (var m = 1; m <= 27; ++m)
         {
             curPiece = GameObject.Find ((playerName + "killCube") + m);
-            ((Rigidbody)curPiece.GetComponent (typeof(Rigidbody))).isKinematic = false;
+            curPiece.GetComponent<Rigidbody>().isKinematic = false;
             
             startPosArr[m] = curPiece.transform.position;
             startRotArr[m] = curPiece.transform.rotation;
 
-            float rnForce;
-            rnForce = 0.0f;
             // Force magnitude ranges from -630 to 630; the sign can push either way along the
             // chosen axis.
-            rnForce = Random.Range(-7f,7f);
+            float rnForce = Random.Range(-7f,7f);
             rnForce *= 90;
 
-            float rnDir;
-            rnDir = 0.0f;
-            rnDir = Random.Range(1f,6f);
+            float rnDir = Random.Range(1f,6f);
 
             // Two of the five unit bands of rnDir (1 to 3) pick the right axis and two (4 to 6)
             // pick up, so sideways and upward pushes come twice as often as forward.
             if(rnDir < 2)
-                ((Rigidbody)curPiece.GetComponent( typeof(Rigidbody) )).AddForce (transform.forward * rnForce );
+                curPiece.GetComponent<Rigidbody>().AddForce (transform.forward * rnForce );
             else if(rnDir >= 2 && rnDir < 3)
-                ((Rigidbody)curPiece.GetComponent( typeof(Rigidbody) )).AddForce (transform.right * rnForce );
+                curPiece.GetComponent<Rigidbody>().AddForce (transform.right * rnForce );
 			else if(rnDir >= 3 && rnDir < 4)
-                ((Rigidbody)curPiece.GetComponent( typeof(Rigidbody) )).AddForce (transform.right * rnForce );
+                curPiece.GetComponent<Rigidbody>().AddForce (transform.right * rnForce );
 			else
-				((Rigidbody)curPiece.GetComponent( typeof(Rigidbody) )).AddForce (transform.up * rnForce );
+				curPiece.GetComponent<Rigidbody>().AddForce (transform.up * rnForce );
         }
 
         // After 2.7 seconds the whole object is destroyed; the per-piece restore is not started
@@ -132,17 +126,11 @@ public class destroyCube : MonoBehaviour
     public virtual System.Collections.IEnumerator FixMePiece (int inPcId, float inDelay)
     {
         yield return new WaitForSeconds (inDelay);
-        GameObject goToFix = null;
-         goToFix = GameObject.Find ((playerName + "killCube") + inPcId);
-         ((Rigidbody)goToFix.GetComponent( typeof(Rigidbody) )).isKinematic = true;
+        GameObject goToFix = GameObject.Find ((playerName + "killCube") + inPcId);
+         goToFix.GetComponent<Rigidbody>().isKinematic = true;
          goToFix.transform.position = (Vector3)startPosArr[inPcId];
-         float curYpos;
-        
-         curYpos = goToFix.transform.position.y + 1.5f;
-         Vector3 curPos;
-        
-         curPos = goToFix.transform.position;
-         curPos.y = curYpos;
+         Vector3 curPos = goToFix.transform.position;
+         curPos.y += 1.5f;
          goToFix.transform.position = curPos;
          goToFix.transform.rotation = (Quaternion)startRotArr[inPcId];
          if(inPcId == 27) doneFixing ();
@@ -152,6 +140,4 @@ public class destroyCube : MonoBehaviour
     {
         Destroy (gameObject);
     }
-	
-	public virtual void Main (){}
 }

@@ -29,9 +29,8 @@ public class diceBrain : MonoBehaviour
 	
 	public virtual void FixedUpdate ()
 	{
-        bool staticBool = true;
         // Spins only while both flags are set, at 2000 degrees per second about two axes.
-        if(isRolling == staticBool && isSpinning == staticBool)
+        if(isRolling == true && isSpinning == true)
         {
             transform.Rotate(Vector3.up, 2000 * Time.deltaTime);
             transform.Rotate(Vector3.left, 2000 * Time.deltaTime);
@@ -40,10 +39,9 @@ public class diceBrain : MonoBehaviour
 
     public virtual void OnMouseUp ()
     {
-        bool staticBool = true;
         // isUnlocked is cleared on each roll and only set again here in Start, so outside code has
         // to re-enable clicks.
-        if(isRolling == false && isSpinning == false && isUnlocked == staticBool)
+        if(isRolling == false && isSpinning == false && isUnlocked == true)
         {
             initRoll ();
         }
@@ -51,13 +49,12 @@ public class diceBrain : MonoBehaviour
 
     public virtual void initRoll ()
     {
-        bool staticBool = true;
         Vector3 curPos = transform.position;
         // Lifted to 1.25 during the spin and dropped to 0.64 when it lands.
         curPos.y = 1.25f;
         transform.position = curPos;
-        isRolling = staticBool;
-        isSpinning = staticBool; 
+        isRolling = true;
+        isSpinning = true; 
         isUnlocked = false;
 
         StartCoroutine(doneRolling (2.3f));
@@ -73,7 +70,7 @@ public class diceBrain : MonoBehaviour
         yield return new WaitForSeconds (inD);
         if(isSpinning)
         {
-            ((sndMasterScript)soundPlayer.GetComponent(typeof(sndMasterScript))).playSound (333);
+            soundPlayer.GetComponent<sndMasterScript>().playSound (333);
             redoSound ();
         }
     }
@@ -125,9 +122,7 @@ public class diceBrain : MonoBehaviour
 
     public virtual void changeDiceColor (string inColor)
     {
-        Material curColor;
-
-        curColor = null;
+        Material curColor = null;
         if(inColor == "Blue") curColor = plrColorsBlue;
         if(inColor == "Red") curColor = plrColorsRed;
         if(inColor == "Orange") curColor = plrColorsOrange;
@@ -141,16 +136,11 @@ public class diceBrain : MonoBehaviour
             curCube = GameObject.Find ("DicePoint"+i);
             curCube.GetComponent<Renderer>().material = curColor;
         }
-
-        curColor = null;
-        curCube = null;
     }
 
     public virtual void changeHomeLights (string inColor, string inStrHomeLight)
     {
-        Material curColor;
-        
-        curColor = null;
+        Material curColor = null;
         if(inColor == "Blue") curColor = plrColorsBlue;
         if(inColor == "Red") curColor = plrColorsRed;
         if(inColor == "Orange") curColor = plrColorsOrange;
@@ -158,7 +148,4 @@ public class diceBrain : MonoBehaviour
         
         GameObject.Find(inStrHomeLight).GetComponent<Renderer>().material = curColor;
     }
-
-	
-	public virtual void Main (){}
 }
