@@ -127,8 +127,7 @@ public partial class playerScript : MonoBehaviour {
 		}
 
 		if (isMovingOnBoard == true) {
-			Vector3 sp;
-			sp = nextMoveTarget.transform.position;
+			Vector3 sp = nextMoveTarget.transform.position;
 			// The board height is fixed at 0.65 so the token stops on top of the waypoint rather
 			// than at its center height.
 			sp.y = 0.65f;
@@ -161,9 +160,8 @@ public partial class playerScript : MonoBehaviour {
 		GameObject toGo = GameObject.Find(plr_waypoints[plr_currentPosition] + "");
 		transform.position = toGo.transform.position;
 		// Sinks the token 20 units so a token that reached home is hidden below the board.
-		float tmpCg = transform.position.y - 20;
 		Vector3 tmpV3 = transform.position;
-		tmpV3.y = tmpCg;
+		tmpV3.y -= 20;
 		transform.position = tmpV3;
 
 		GameObject.Find("DiceWrp").GetComponent<diceBrain>().changeHomeLights(plr_Color, "lights" + plr_Color + "" + plr_Id);
@@ -191,9 +189,7 @@ public partial class playerScript : MonoBehaviour {
 
 
 	public string getCurrentWaypointStr() {
-		string cStr;
-		cStr = plr_waypoints[plr_currentPosition] + "";
-		return cStr;
+		return plr_waypoints[plr_currentPosition] + "";
 	}
 
 	public void OnMouseUp() {
@@ -208,9 +204,8 @@ public partial class playerScript : MonoBehaviour {
 		isPickable = true;
 		// Raises the token by 1 while it can be picked; makeUnPickable lowers it by the same
 		// amount, so the two calls need to stay paired.
-		float tmpCg = transform.position.y + 1;
 		Vector3 tmpV3 = transform.position;
-		tmpV3.y = tmpCg;
+		tmpV3.y += 1;
 		transform.position = tmpV3;
 		isBlink = true;
 		StartCoroutine(blink());
@@ -222,9 +217,8 @@ public partial class playerScript : MonoBehaviour {
 		isBlink = false;
 		unBlink();
 		isPickable = false;
-		float tmpCg = transform.position.y - 1;
 		Vector3 tmpV3 = transform.position;
-		tmpV3.y = tmpCg;
+		tmpV3.y -= 1;
 		transform.position = tmpV3;
 	}
 
@@ -244,9 +238,8 @@ public partial class playerScript : MonoBehaviour {
 		plr_TargetPosition = inPosition;
 		GameObject toGo = GameObject.Find(plr_waypoints[plr_currentPosition] + "");
 		transform.position = toGo.transform.position;
-		float tmpCg = plr_myStartPosition.y;
 		Vector3 tmpV3 = transform.position;
-		tmpV3.y = tmpCg;
+		tmpV3.y = plr_myStartPosition.y;
 		transform.position = tmpV3;
 	}
 
@@ -278,9 +271,7 @@ public partial class playerScript : MonoBehaviour {
 	}
 
 	public string getCurWpName() {
-		string cStr;
-		cStr = plr_waypoints[plr_currentPosition] + "";
-		return cStr;
+		return plr_waypoints[plr_currentPosition] + "";
 	}
 
 
