@@ -53,28 +53,20 @@ public class gameBrain1 : MonoBehaviour {
 	}
 
 	public void playerWasHit(string inPlayerString) {
-		GameObject hitPlayer = null;
-		hitPlayer = GameObject.Find(inPlayerString);
+		GameObject hitPlayer = GameObject.Find(inPlayerString);
 
-		GameObject kc = null;
-		Vector3 tempPos = new Vector3();
-		tempPos = hitPlayer.transform.position;
+		Vector3 tempPos = hitPlayer.transform.position;
 		tempPos.y = tempPos.y + 1.5f;
-		kc = Instantiate<GameObject>(killCubePrefab, tempPos, hitPlayer.transform.rotation);
-		string plrColor;
-		int plid;
-		plrColor = null;
-		plid = 0;
+		GameObject kc = Instantiate<GameObject>(killCubePrefab, tempPos, hitPlayer.transform.rotation);
 
 		// Drops the hit token 5.5 units below the board, out of sight, while the kill cube handles
 		// the rest.
-		float tmpCg = hitPlayer.transform.position.y - 5.5f;
 		Vector3 tmpV3 = hitPlayer.transform.position;
-		tmpV3.y = tmpCg;
+		tmpV3.y -= 5.5f;
 		hitPlayer.transform.position = tmpV3;
 
-		plrColor = hitPlayer.GetComponent<playerScript>().plr_Color;
-		plid = hitPlayer.GetComponent<playerScript>().plr_Id;
+		string plrColor = hitPlayer.GetComponent<playerScript>().plr_Color;
+		int plid = hitPlayer.GetComponent<playerScript>().plr_Id;
 		kc.GetComponent<destroyCube>().startDestroying(inPlayerString, plrColor, plid);
 	}
 }

@@ -186,8 +186,7 @@ public class mainMenuScript : MonoBehaviour {
 
 	public void showLoadingScreen() {
 		ui_loadingScreen.SetActive(true);
-		string cl;
-		cl = "Loading Ludo Arena Game: ";
+		string cl = "Loading Ludo Arena Game: ";
 		// The text built here is not displayed or stored.
 		cl += "<color=#009CD0FF>" + tofGames[gameDataObject.GetComponent<gameDataScript>().gdscr_MainGameId] + "</color>";
 		StartCoroutine(loadCorrectGameScene(3.5f));
